@@ -1,0 +1,22 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using JallaVel.Model;
+using System.Device.Location;
+using JallaVel.ViewModel;
+
+namespace JallaVel
+{
+    public partial class StoresListBox : UserControl
+    {
+        public StoresListBox()
+        {
+            // Loads the XAML and creates FirstListBox, so named elements must not be touched
+            // before this call.
+            InitializeComponent();
+        }
+
+        public bool ShowAllStores { get; set; }
+    }
+}
