@@ -11,17 +11,17 @@ namespace JallaVel
 {
     public partial class App : Application
     {
-        private static MainViewModel viewModel;
+        private static RalvefenLocationsViewModel viewModel;
         /// <summary>
         /// Created lazily on first access and kept for the life of the process.
         /// </summary>
-        public static MainViewModel ViewModel
+        public static RalvefenLocationsViewModel ViewModel
         {
             get
             {
                 if (viewModel == null)
                 {
-                    viewModel = new MainViewModel();
+                    viewModel = LocationsViewModel;
                 }
 
                 return viewModel;
@@ -76,9 +76,9 @@ namespace JallaVel
         /// </summary>
         private void Application_Activated(object sender, ActivatedEventArgs e)
         {
-            if (!ViewModel.IsDataLoaded)
+            if (!LocationsViewModel.IsDataLoaded)
             {
-                ViewModel.LoadData();
+                LocationsViewModel.StartLoadLocationData();
             }
         }
 

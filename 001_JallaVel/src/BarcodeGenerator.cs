@@ -25,11 +25,14 @@ namespace JallaVel
             {
                 isolatedStore.DeleteFile(resourceName);
             }
+            // A number the encoder cannot hold gives no barcode, and the card is kept without one.
+            WriteableBitmap barcodeImage = GenerateBarcode(card);
+            if (barcodeImage == null)
+                return;
             using (IsolatedStorageFileStream stream = isolatedStore.CreateFile(resourceName))
             {
                 Uri uriResource = new Uri(resourceName, UriKind.Relative);
                 Application.GetResourceStream(uriResource);
-                WriteableBitmap barcodeImage = GenerateBarcode(card);
 
                 barcodeImage.SaveJpeg(stream, barcodeImage.PixelWidth, barcodeImage.PixelHeight, 0, 100);
 
@@ -39,8 +42,8 @@ namespace JallaVel
         }
 
         /// <summary>
-        /// Returns null when the card is null or encoding fails. Failures are logged, not thrown,
-        /// so the card number must be one the encoder accepts as UPC-A.
+        /// Returns null when the card is null or encoding fails, as for a number that UPC-A cannot
+        /// hold. Failures are logged, not thrown.
         /// </summary>
         private static WriteableBitmap GenerateBarcode(RalvefenCard ralvefenCard)
         {

@@ -88,9 +88,9 @@ namespace JallaVel
         {
             CurrentLocation = e.Position.Location;
             LoadDataAsync();
-            // Stops after the first fix if the watcher still reports Initializing, so later
-            // movement does not trigger further downloads.
-            if (locationWatcher != null && locationWatcher.Status == GeoPositionStatus.Initializing)
+            // Stops after the first fix once the watcher reports Ready, so later movement does not
+            // trigger further downloads and the next refresh starts a new watcher.
+            if (locationWatcher != null && locationWatcher.Status == GeoPositionStatus.Ready)
             {
                 StopLocation();
             }
@@ -100,8 +100,8 @@ namespace JallaVel
         {
             switch (e.Status)
             {
-                // Ready is treated as failure here; a denied permission gets its own message.
-                case GeoPositionStatus.Ready:
+                // Disabled is the failure; a denied permission gets its own message.
+                case GeoPositionStatus.Disabled:
                     // if permission is denied
                     if (locationWatcher.Permission == GeoPositionPermission.Denied)
                     {
@@ -111,10 +111,12 @@ namespace JallaVel
                     {
                         ErrorString = "Something went wrong. Location is not functioning on this device.";
                     }
+                    // A disabled watcher reports nothing more, so the next refresh starts a new one.
+                    StopLocation();
                     break;
                 case GeoPositionStatus.Initializing:
                 case GeoPositionStatus.NoData:
-                case GeoPositionStatus.Disabled:
+                case GeoPositionStatus.Ready:
                     break;
             }
         }

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Navigation;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
-using System.Windows.Media.Animation;
 using System.Device.Location;
 using RalvefenLocatorWebClient;
 using Microsoft.Phone.Net.NetworkInformation;

@@ -1,5 +1,4 @@
 using System;
-using Microsoft.Phone.Controls.Maps.Core;
 using System.Device.Location;
 using RalvefenLocatorWebClient;
 

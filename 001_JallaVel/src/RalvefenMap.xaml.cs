@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using Microsoft.Phone.Controls.Maps.Core;
 using Microsoft.Phone.Controls.Maps;
 using RalvefenLocatorWebClient;
 

@@ -4,7 +4,6 @@ using System.Windows.Navigation;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
 using System.Runtime.Serialization.Json;
-using JallaVel.Resources;
 using Microsoft.Phone.Tasks;
 using System.Windows.Input;
 using RalvefenLocatorWebClient;

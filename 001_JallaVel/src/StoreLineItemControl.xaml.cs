@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
 using System.Security;
-using JallaVel.Resources;
 using System.Windows.Input;
 using RalvefenLocatorWebClient;
 

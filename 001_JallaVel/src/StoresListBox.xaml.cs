@@ -1,10 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
-using JallaVel.Model;
 using System.Device.Location;
-using JallaVel.ViewModel;
 
 namespace JallaVel
 {

@@ -471,19 +471,20 @@ namespace JallaVel.CloudLogger {
         
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> CloseCompleted;
         
-        public LoggerClient() {
+        public LoggerClient() : 
+                base(ClientConfig.Binding(null), ClientConfig.Address(null)) {
         }
         
         public LoggerClient(string endpointConfigurationName) : 
-                base(endpointConfigurationName) {
+                base(ClientConfig.Binding(endpointConfigurationName), ClientConfig.Address(endpointConfigurationName)) {
         }
         
         public LoggerClient(string endpointConfigurationName, string remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
+                base(ClientConfig.Binding(endpointConfigurationName), new System.ServiceModel.EndpointAddress(remoteAddress)) {
         }
         
         public LoggerClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
+                base(ClientConfig.Binding(endpointConfigurationName), remoteAddress) {
         }
         
         public LoggerClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
