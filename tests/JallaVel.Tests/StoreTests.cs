@@ -94,9 +94,11 @@ namespace JallaVel.Tests
             {
                 WebRequest.DefaultWebProxy = network;
             }
+            var retries = new Regex(@"LocationsJsonDownloadError: .* Retry count: \d\.");
+            Phone.WaitUntil(() => retries.Matches(Phone.PrintedSince(mark)).Count >= 3);
             string printed = Phone.WaitForPrinted(mark, "LocationsJsonDownloadErrorFinal");
             Assert.Single(Regex.Matches(printed, "We can't connect to Ralvefen right now"));
-            Assert.Equal(3, Regex.Matches(printed, @"LocationsJsonDownloadError: .* Retry count: \d\.").Count);
+            Assert.Equal(3, retries.Matches(printed).Count);
 
             Load(Phone.Downtown);
             Assert.NotEmpty(App.LocationsViewModel.RalvefenLocations);
