@@ -42,13 +42,10 @@ namespace System.Device.Location
 
     public class GeoPosition<T>
     {
-        public GeoPosition(DateTimeOffset timestamp, T location)
+        public GeoPosition(T location)
         {
-            Timestamp = timestamp;
             Location = location;
         }
-
-        public DateTimeOffset Timestamp { get; private set; }
 
         public T Location { get; private set; }
     }
@@ -108,7 +105,7 @@ namespace System.Device.Location
                 ReportStatus(GeoPositionStatus.Ready);
                 var handler = PositionChanged;
                 if (started && handler != null)
-                    handler(this, new GeoPositionChangedEventArgs<GeoCoordinate>(new GeoPosition<GeoCoordinate>(DateTimeOffset.Now, DevicePosition)));
+                    handler(this, new GeoPositionChangedEventArgs<GeoCoordinate>(new GeoPosition<GeoCoordinate>(DevicePosition)));
             });
         }
 
