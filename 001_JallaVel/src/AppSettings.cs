@@ -9,7 +9,7 @@ namespace JallaVel
     /// Wraps IsolatedStorageSettings with lazily cached typed properties; every access to the store
     /// goes through one shared lock.
     /// </summary>
-    public class AppSettings
+    public class AppSettings : INotifyPropertyChanged
     {
         #region Setting Constants
         const string LocationEnabledKeyName = "LocationEnabledSetting";
@@ -213,6 +213,7 @@ namespace JallaVel
             {
                 if (this.AddOrUpdateValue(RalvefenCardsKeyName, value))
                 {
+                    _ralvefenCards = value;
                     Save();
                     NotifyPropertyChanged(RalvefenCardsKeyName);
                 }

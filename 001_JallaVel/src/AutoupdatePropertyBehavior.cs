@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Windows;
 using System.Windows.Interactivity;
 using System.Windows.Threading;
@@ -57,9 +58,9 @@ namespace JallaVel
         protected override void OnAttached()
         {
             // Resolves the DependencyProperty by reflection on the public static field named
-            // PropertyName + "Property", following the usual registration naming pattern. Example:
-            // "Text" looks up TextProperty.
-            var field = AssociatedObject.GetType().GetField(PropertyName + "Property");
+            // PropertyName + "Property", following the usual registration naming pattern, also on
+            // base classes. Example: "Text" looks up TextProperty.
+            var field = AssociatedObject.GetType().GetField(PropertyName + "Property", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy);
             if (field == null)
             {
                 throw new InvalidOperationException("Property '" + PropertyName +

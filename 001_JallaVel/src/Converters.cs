@@ -31,9 +31,13 @@ namespace JallaVel
 
         public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // A Hidden value would also map back to false; only Visible maps to true.
+            // A Hidden value would also map back to false; only Visible maps to true, and a true
+            // parameter inverts the result as Convert does.
             Visibility visibility = (Visibility)value;
-            return visibility == Visibility.Visible;
+            bool reverse = false;
+            if (parameter != null)
+                bool.TryParse(parameter.ToString(), out reverse);
+            return (visibility == Visibility.Visible) != reverse;
         }
     }
 

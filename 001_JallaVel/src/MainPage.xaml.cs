@@ -25,8 +25,9 @@ namespace JallaVel
 
         void MainPage_Loaded(object sender, RoutedEventArgs e)
         {
-            // Subscribed on every Loaded with no matching unsubscribe, so returning to this page
-            // adds another handler.
+            // Loaded runs again on each return to this page, so the handler is removed before it
+            // is added and is never held twice.
+            App.LocationsViewModel.PropertyChanged -= LocationsViewModel_PropertyChanged;
             App.LocationsViewModel.PropertyChanged += LocationsViewModel_PropertyChanged;
 
             // Skips a reload when data is already present, for example after navigating back.

@@ -43,9 +43,8 @@ namespace JallaVel
 
         public override string ToString()
         {
-            // TimeSpan.Milliseconds is only the millisecond component. Example: 1.25 seconds
-            // prints 250, not 1250.
-            return String.Format("took {0} milliseconds.", DeltaTime.Milliseconds);
+            // The whole duration in milliseconds. Example: 1.25 seconds prints 1250.
+            return String.Format("took {0} milliseconds.", DeltaTime.TotalMilliseconds);
         }
     }
 }

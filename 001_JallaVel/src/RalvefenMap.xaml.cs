@@ -39,8 +39,8 @@ namespace JallaVel
                 if (viewModel != null)
                 {
                     this.DataContext = viewModel;
-                    // The subscription is never removed, so the view model keeps this control
-                    // reachable for as long as the view model lives.
+                    // Removed on Unloaded, so the view model does not keep this control reachable
+                    // after it leaves the screen.
                     viewModel.PropertyChanged += this.viewModel_PropertyChanged;
 
                     if (!viewModel.IsDataLoaded)
@@ -53,6 +53,17 @@ namespace JallaVel
                     UpdateView();
                 }
             }
+            else
+            {
+                // Back on screen: subscribed again after Unloaded released it, and never twice.
+                App.LocationsViewModel.PropertyChanged -= this.viewModel_PropertyChanged;
+                App.LocationsViewModel.PropertyChanged += this.viewModel_PropertyChanged;
+            }
+        }
+
+        private void UserControl_Unloaded(object sender, RoutedEventArgs e)
+        {
+            App.LocationsViewModel.PropertyChanged -= this.viewModel_PropertyChanged;
         }
         /// <summary>
         /// Assumes DataContext is still the RalvefenLocationsViewModel set at load; any other
@@ -73,7 +84,7 @@ namespace JallaVel
         }
 
         /// <summary>
-        /// Frames the five nearest stores plus the user's position, centred on the user, or falls
+        /// Frames the five nearest stores plus the user's position, centred on their box, or falls
         /// back to the user at zoom 13 when there are no stores.
         /// </summary>
         private void SetViewToBoundTopLocations()
@@ -103,9 +114,9 @@ namespace JallaVel
                 var width = (maxLong - minLong + buffer);
                 var height = (maxLat - minLat + buffer);
 
-                // The rectangle is centred on the user rather than on the box midpoint, so stores
-                // on one side can sit near or past the edge; width and height are the full spans.
-                this.map1.SetView(new LocationRect(viewModel.CurrentLocation, width, height));
+                // Centred on the box midpoint, so the full spans cover stores that all lie on one
+                // side of the user.
+                this.map1.SetView(new LocationRect(new GeoCoordinate((maxLat + minLat) / 2, (maxLong + minLong) / 2), width, height));
             }
             else
             {

@@ -85,10 +85,12 @@ namespace RalvefenLocatorWebClient
                 return;
             }
             string isoFilePath = ImageUrl.ToString();
-            IsolatedStorageFile myFile = IsolatedStorageFile.GetUserStoreForApplication();
-            if (myFile.FileExists(isoFilePath))
+            using (IsolatedStorageFile myFile = IsolatedStorageFile.GetUserStoreForApplication())
             {
-                myFile.DeleteFile(isoFilePath);
+                if (myFile.FileExists(isoFilePath))
+                {
+                    myFile.DeleteFile(isoFilePath);
+                }
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.IO.IsolatedStorage;
 using System.Linq;
@@ -115,6 +116,9 @@ namespace JallaVel.Tests
         public void CardsAndSettingsAreThereAgainInTheNextProcess()
         {
             var card = Added("Gold", "036000291452");
+            var assigned = new ObservableCollection<RalvefenCard> { card };
+            ViewModel.Settings.RalvefenCards = assigned;
+            Assert.Same(assigned, ViewModel.Settings.RalvefenCards);
             ViewModel.Settings.DistanceUnitKilometersEnabled = true;
             ViewModel.Settings.LocationEnabled = false;
             try
