@@ -92,7 +92,6 @@ namespace JallaVel
             }
 
             string cardNumber = defaultCard.CardNumber;
-            var stopWatch = Stopwatch.StartNew();
             try
             {
                 BarcodeEncoder encoder = new BarcodeEncoder();
@@ -106,7 +105,6 @@ namespace JallaVel
                 Debugger.Break();
                 RalvefenLocatorLogger.Log(RalvefenLocatorLogger.LOG_LEVEL_ERROR, "ErrorCreatingBarcode", "Error creating barcode. Exception details: " + ex.ToString());
             }
-            stopWatch.Stop();
         }
     }
 }

@@ -50,7 +50,6 @@ namespace JallaVel
             if (ralvefenCard == null)
                 return null;
             string cardNumber = ralvefenCard.CardNumber;
-            Stopwatch stopWatch = Stopwatch.StartNew();
             WriteableBitmap barcode = null;
             try
             {
@@ -64,7 +63,6 @@ namespace JallaVel
                 Debugger.Break();
                 RalvefenLocatorLogger.Log(RalvefenLocatorLogger.LOG_LEVEL_ERROR, "ErrorCreatingBarcode", "Error creating barcode. Exception details: " + exception.ToString());
             }
-            stopWatch.Stop();
 
             return barcode;
         }

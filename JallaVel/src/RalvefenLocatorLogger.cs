@@ -129,16 +129,12 @@ namespace JallaVel
         /// </summary>
         public static void Log(string level, string tagName, string message)
         {
-            DateTime start1 = System.DateTime.Now;
-            DateTime start;
-            DateTime end;
             System.Threading.ThreadPool.QueueUserWorkItem((state) =>
             {
-                start = System.DateTime.Now;
                 // Created, DeviceTime, version and client id are read when the work item runs, not
                 // when Log was called. The first ClientId read may therefore hit isolated storage
                 // on a pool thread.
-                CloudLogger.LogMessage message1 = new CloudLogger.LogMessage
+                CloudLogger.LogMessage logMessage = new CloudLogger.LogMessage
                 {
                     Application = APP_LOG_NAME,
                     ApplicationVersion = GetVersion(),
@@ -150,19 +146,11 @@ namespace JallaVel
                     Message = message,
                     Test = TEST_FLAG,
                 };
-                PopulateInstrumentationData(message1);
-                end = System.DateTime.Now;
-                var span = end - start;
+                PopulateInstrumentationData(logMessage);
 
-                start = System.DateTime.Now;
                 // Only starts the WCF call; its completion is not waited for here.
-                logger.LogMessageAsync(message1);
-                end = System.DateTime.Now;
-                span = end - start;
+                logger.LogMessageAsync(logMessage);
             });
-
-            DateTime end1 = System.DateTime.Now;
-            var span1 = end1 - start1;
         }
     }
 }
