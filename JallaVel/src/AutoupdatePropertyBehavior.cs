@@ -21,10 +21,10 @@ namespace JallaVel
         /// </summary>
         public static readonly DependencyProperty UpdateIntervalProperty = DependencyProperty.Register("UpdateInterval", typeof(double), typeof(AutoupdatePropertyBehavior), new PropertyMetadata(1000.0, (o, args) =>
                                                                                                                                                                        {
-                                                                                                                                                                           var the = o as AutoupdatePropertyBehavior;
-                                                                                                                                                                           if (the == null) return;
+                                                                                                                                                                           var behavior = o as AutoupdatePropertyBehavior;
+                                                                                                                                                                           if (behavior == null) return;
 
-                                                                                                                                                                           the.RefreshInterval();
+                                                                                                                                                                           behavior.RefreshInterval();
                                                                                                                                                                        }));
 
         /// <summary>

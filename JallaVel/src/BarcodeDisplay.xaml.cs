@@ -55,11 +55,11 @@ namespace JallaVel
             DataContext = defaultCard;
             if (defaultCard == null)
             {
-                (txtNoCards as TextBlock).Visibility = Visibility.Visible;
+                txtNoCards.Visibility = Visibility.Visible;
                 imgBarcode.Source = null;
                 return;
             }
-            (txtNoCards as TextBlock).Visibility = Visibility.Collapsed;
+            txtNoCards.Visibility = Visibility.Collapsed;
             IsolatedStorageFile isolatedStore = IsolatedStorageFile.GetUserStoreForApplication();
             var image = new BitmapImage();
             try

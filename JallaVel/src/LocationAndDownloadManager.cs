@@ -255,9 +255,8 @@ namespace JallaVel
             // change notification.
             RalvefenLocationsFromJson = new List<RalvefenLocationsStore>(ralvefenLocations);
 
-            var requestFinished = e.UserState as RalvefenLocationApiRequest;
             RalvefenLocatorLogger.Log(RalvefenLocatorLogger.LOG_LEVEL_INFO,
-                "LocationsLoad", "Ralvefen locations successfully downloaded for url " + requestFinished.RequestUrl);
+                "LocationsLoad", "Ralvefen locations successfully downloaded for url " + state.RequestUrl);
         }
 
         private class RalvefenLocationApiRequest

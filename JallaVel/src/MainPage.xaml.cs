@@ -108,8 +108,7 @@ namespace JallaVel
                 object currentPivotIndex;
                 if (State.TryGetValue("currentPivotIndex", out currentPivotIndex))
                 {
-                    int index = 0;
-                    index = (int)currentPivotIndex;
+                    int index = (int)currentPivotIndex;
                     // Index 0 is already the default, and out-of-range values are ignored, so only
                     // a valid nonzero index is applied.
                     if (index > 0 && index < contentPivot.Items.Count &&

@@ -53,20 +53,20 @@ namespace JallaVel
         {
             // The context menu's DataContext is the card, and the container is looked up from it;
             // this handler does not check for a null container, unlike the delete handler.
-            ListBoxItem ContainerFromItem = lbCards.ItemContainerGenerator.ContainerFromItem((sender as MenuItem).DataContext) as ListBoxItem;
-            var card = ContainerFromItem.DataContext as RalvefenCard;
+            ListBoxItem container = lbCards.ItemContainerGenerator.ContainerFromItem((sender as MenuItem).DataContext) as ListBoxItem;
+            var card = container.DataContext as RalvefenCard;
             App.LocationsViewModel.NavigateToEditRalvefenCardPage(card.CardNumber);
         }
 
         private void DeleteItem_Tap(object sender, System.Windows.Input.GestureEventArgs e)
         {
-            ListBoxItem ContainerFromItem = lbCards.ItemContainerGenerator.ContainerFromItem((sender as MenuItem).DataContext) as ListBoxItem;
+            ListBoxItem container = lbCards.ItemContainerGenerator.ContainerFromItem((sender as MenuItem).DataContext) as ListBoxItem;
 
             // A null container means the item has no generated container, so nothing is removed.
-            if (ContainerFromItem == null)
+            if (container == null)
                 return;
 
-            var card = ContainerFromItem.DataContext as RalvefenCard;
+            var card = container.DataContext as RalvefenCard;
             App.LocationsViewModel.RemoveCard(card);
 
             RalvefenLocatorLogger.Log(

@@ -41,10 +41,9 @@ namespace JallaVel
         /// </summary>
         private static DataTemplate LoadFromDictionary(string dictionary, string template)
         {
-            string versionedPath = String.Format(dictionary);
             ResourceDictionary dictionaryResource = new ResourceDictionary
             {
-                Source = new Uri(versionedPath, UriKind.Relative)
+                Source = new Uri(dictionary, UriKind.Relative)
             };
             return dictionaryResource[template] as DataTemplate;
         }

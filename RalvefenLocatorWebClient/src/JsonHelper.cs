@@ -25,15 +25,13 @@ namespace RalvefenLocatorWebClient
         }
 
         /// <summary>
-        /// Reads a JSON array into T[]; the empty starting array is always replaced by ReadObject's
-        /// result.
+        /// Reads a JSON array into T[].
         /// </summary>
         public static T[] DeserializeArray<T>(string json)
         {
-            var list = new T[] { };
             var ms = new MemoryStream(Encoding.Unicode.GetBytes(json));
             var serializer = new DataContractJsonSerializer(typeof(T[]));
-            list = (T[])serializer.ReadObject(ms);
+            var list = (T[])serializer.ReadObject(ms);
             ms.Close();
             ms.Dispose();
             return list;
